@@ -1,0 +1,10 @@
+namespace LIFE
+{
+	/// <summary>
+	/// The various states of a Shell client.
+	/// </summary>
+	public enum ShellState
+	{
+		Running, Close
+	}
+}

@@ -1,0 +1,10 @@
+namespace LIFE
+{
+	/// <summary>
+	/// Summary description for IWorld.
+	/// </summary>
+	public interface IWorld
+	{
+		void HeartBeat();
+	}
+}

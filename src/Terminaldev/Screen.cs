@@ -1,0 +1,25 @@
+namespace Terminal
+{
+    public class Screen
+    {
+        public char[] buf = new char[2080];
+        public charAttribs[] buf_attr = new charAttribs[2080];
+
+        public float charH;
+        public float charW;
+        public int cursorX;
+        public int cursorY;
+
+        public int lines;
+        public int cols;
+
+        public int scroll_t;
+        public int scroll_b;
+
+        public charAttribs currAttribs;
+
+        public Screen()
+        {
+        }
+    }
+}
