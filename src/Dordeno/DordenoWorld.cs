@@ -4,7 +4,7 @@ using HyperParser;
 using LIFE.Commands;
 namespace Dordeno
 {
-	public class DordenoWorld : World
+	public class DordenoWorld : World, IWorld
 	{		
 		// Declare custom variables for the world you are creating.
 		public Location locationCentralHub;

@@ -207,7 +207,7 @@ namespace HyperParser
 			// test for shortcuts
 
 			if (Type == BitType.MustMatch)
-				if (input.StartsWith(Bit))
+				if (input.ToLower().StartsWith(Bit))
 					return true;
 
 			if (Type == BitType.Actor)
@@ -338,7 +338,7 @@ namespace HyperParser
 		/// </summary>
 		/// <param name="tokenPairs">The list of command-to-rule pairs</param>
 		/// <returns>A rule pack</returns>
-		public static Rule[] BuildRules(LIFE.Commands.BaseCommand[] tokenPairs)
+		public static Rule[] BuildRules(params LIFE.Commands.BaseCommand[] tokenPairs)
 		{
 
 			ArrayList _RuleList = new ArrayList();

@@ -98,7 +98,7 @@ namespace LIFE
 			}		
 		}
 		
-		public virtual void OnSetKey( string keyName, string keyValue )
+		public override void OnSetKey( string keyName, string keyValue )
 		{
 			if( Narrator != null )
 			{

@@ -70,12 +70,12 @@ namespace LIFE
 
 		public override void SendToShell(string toOutput)
 		{
-			mSocket.Send( toOutput );
+			mSocket.Send( toOutput.Replace( System.Environment.NewLine, "\r\n" ) );
 		}
 
 		public override void SendToShellNewLine()
 		{
-			mSocket.Send(System.Environment.NewLine);
+			mSocket.Send("\r\n");
 		}
 
 		/// <summary>

@@ -1,6 +1,6 @@
 namespace LIFE.Commands {
 	public class CmdShout : BaseCommand {
-		public CmdShout() : base("shout", "{shout |shout out }<speech>", 1) {
+		public CmdShout() : base("shout", "{shout |shout out }(speech)", 1) {
 		}
 		
 		public override void Execute() {

@@ -1299,6 +1299,132 @@ namespace LIFE.Commands
     }
 	#endregion // CmdInv Class
 
+	#region CmdLook Class
+	/// <summary>
+	/// Captures a command and actor where:
+	/// <code>mActor</code> - The Actor invoking the command.
+	/// <code>mData</code>  - The location's name, description, visible objects and exits.
+	/// </summary>
+	public class CmdLook : BaseCommand
+	{
+		public CmdLook() : base("look","{look}",2)
+		{
+		}
+
+		public CmdLook(string verb, string grammar, int priority) : base(verb,grammar,priority)
+		{
+		}
+
+		#region Creational functions
+		/// <summary>
+		/// Used to create a command that was not invoked from the parser.
+		/// </summary>
+		/// <param name="actor"></param>
+		/// <param name="subject"></param>
+		/// <param name="content"></param>
+		/// <returns></returns>
+		public static CmdLook GetInstance(Actor actor, Actor subject, string content)
+		{
+			return (CmdLook)BaseCommand.GetInstance(typeof(CmdLook), actor, subject, content);
+		}
+		#endregion
+
+		public override void Execute()
+		{
+			mData = mActor.Location.Name + Environment.NewLine + mActor.Location.Description;
+
+			bool first = true;
+			for(int i=0;i<mActor.Location.Actors.Count;i++)
+			{
+				Actor o = ((Actor)mActor.Location.Actors[i]);
+
+				if(o != mActor && o.IsVisible)
+				{
+					if(first)
+					{
+						mData += " You see " + o.PrefixName;
+						first = false;
+					}//end if first
+					else
+					{
+						if(IsLastSeen(i))
+							mData += " and " + o.PrefixName;
+						else
+							mData += ", " + o.PrefixName;
+					}//end else
+				}
+			}//end foreach
+			if(!first)
+				mData += ".";
+
+			bool firstExit = true;
+			foreach(Portal p in mActor.Location.Portals)
+			{
+				if(p.IsVisible)
+				{
+					if(firstExit)
+					{
+						mData += Environment.NewLine + "Exits: ";
+						firstExit = false;
+					}
+					mData += p.Name + " ";
+				}
+			}
+
+			mActor.SendMessage(this);
+		}
+
+		public override string InterpretForActor(Actor act)
+		{
+			return mData;
+		}
+
+		/// <summary>
+		/// True if no visible thing other than the looker comes after the actor at index i.
+		/// </summary>
+		/// <param name="i"></param>
+		/// <returns></returns>
+		protected bool IsLastSeen(int i)
+		{
+			for(int j=i+1;j<mActor.Location.Actors.Count;j++)
+			{
+				Actor o = ((Actor)mActor.Location.Actors[j]);
+				if(o != mActor && o.IsVisible)
+					return false;
+			}
+			return true;
+		}
+	}
+	#endregion // CmdLook Class
+
+	#region CmdLookAt Class
+	/// <summary>
+	/// Captures a command and actor where:
+	/// <code>mActor</code> - The Actor invoking the command.
+	/// <code>Subject</code> - The thing one wishes to look at
+	/// </summary>
+	public class CmdLookAt : BaseCommand
+	{
+		public CmdLookAt() : base("look at","{look at |look at the }<actor>",1)
+		{
+		}
+
+		public override void Execute()
+		{
+			if(IsMatch && Subject != null && Subject.IsVisible)
+				mData = Subject.Description;
+			else
+				mData = "You don't see that here.";
+			mActor.SendMessage(this);
+		}
+
+		public override string InterpretForActor(Actor act)
+		{
+			return mData;
+		}
+	}
+	#endregion // CmdLookAt Class
+
 	#region CmdQuickLook Class
 	/// <summary>
     /// Same as CmdLook, but it only outputs the location's short name, visible objects and exits.
@@ -1345,7 +1471,7 @@ namespace LIFE.Commands
 					}//end if first
 					else
 					{
-						if(i==mActor.Location.Actors.Count-1)
+						if(IsLastSeen(i))
 							mData += " and " + o.PrefixName;
 						else
 							mData += ", " + o.PrefixName;
@@ -1577,6 +1703,109 @@ namespace LIFE.Commands
 		public override void Execute()
 		{
 			mData = "What do you want to push?";
+			mActor.SendMessage( this );
+		}
+	}
+
+	#region CmdSearchFor Class
+	/// <summary>
+	/// Captures a command and actor where:
+	/// <code>mActor</code> - The Actor invoking the command.
+	/// <code>Subject</code> - The thing one wishes to search; what it hides becomes visible and gettable.
+	/// </summary>
+	public class CmdSearchFor : BaseCommand
+	{
+		public CmdSearchFor() : base("search","{search |search the |search in |search in the }<actor>",1)
+		{
+		}
+
+		public override void Execute()
+		{
+			if(!IsMatch || Subject == null || !Subject.IsVisible)
+			{
+				mData = "You don't see that here.";
+			}
+			else if(Subject.SearchObject == null)
+			{
+				mData = "You search the " + Subject.FriendlyName + ", but find nothing.";
+			}
+			else if(Subject.SearchObject.IsVisible)
+			{
+				mData = "You search the " + Subject.FriendlyName + ", but find nothing new.";
+			}
+			else
+			{
+				Actor found = Subject.SearchObject;
+				found.IsVisible = true;
+				found.IsGettable = true;
+				mData = "You search the " + Subject.FriendlyName + " and find " + found.PrefixName + ".";
+			}
+			mActor.SendMessage(this);
+		}
+
+		public override string InterpretForActor(Actor act)
+		{
+			return mData;
+		}
+	}
+	#endregion // CmdSearchFor Class
+
+	/// <summary>
+	/// This should be executed if no subject is supplied to the search command.
+	/// </summary>
+	public class CmdSearch : BaseCommand
+	{
+		public CmdSearch() : base("search","{search}",2)
+		{}
+
+		public override void Execute()
+		{
+			mData = "What do you want to search?";
+			mActor.SendMessage( this );
+		}
+	}
+
+	#region CmdReadAt Class
+	/// <summary>
+	/// Captures a command and actor where:
+	/// <code>mActor</code> - The Actor invoking the command.
+	/// <code>Subject</code> - The thing one wishes to read
+	/// </summary>
+	public class CmdReadAt : BaseCommand
+	{
+		public CmdReadAt() : base("read","{read |read the }<actor>",1)
+		{
+		}
+
+		public override void Execute()
+		{
+			if(!IsMatch || Subject == null || !Subject.IsVisible)
+				mData = "You don't see that here.";
+			else if(Subject is ActorReadable)
+				mData = ((ActorReadable)Subject).Text;
+			else
+				mData = "There is nothing to read on the " + Subject.FriendlyName + ".";
+			mActor.SendMessage(this);
+		}
+
+		public override string InterpretForActor(Actor act)
+		{
+			return mData;
+		}
+	}
+	#endregion // CmdReadAt Class
+
+	/// <summary>
+	/// This should be executed if no subject is supplied to the read command.
+	/// </summary>
+	public class CmdRead : BaseCommand
+	{
+		public CmdRead() : base("read","{read}",2)
+		{}
+
+		public override void Execute()
+		{
+			mData = "What do you want to read?";
 			mActor.SendMessage( this );
 		}
 	}
