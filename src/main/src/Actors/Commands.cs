@@ -1333,11 +1333,26 @@ namespace LIFE.Commands
 		{
 			mData = mActor.Location.Name + Environment.NewLine + mActor.Location.Description;
 
-			bool first = true;
+			AddContents();
+
+			mActor.SendMessage(this);
+		}
+
+		public override string InterpretForActor(Actor act)
+		{
+			return mData;
+		}
+
+		/// <summary>
+		/// Adds the visible things other than the looker and the visible exits to mData.
+		/// </summary>
+		protected void AddContents()
+		{
+            bool first = true;
 			for(int i=0;i<mActor.Location.Actors.Count;i++)
 			{
 				Actor o = ((Actor)mActor.Location.Actors[i]);
-
+                
 				if(o != mActor && o.IsVisible)
 				{
 					if(first)
@@ -1357,26 +1372,22 @@ namespace LIFE.Commands
 			if(!first)
 				mData += ".";
 
-			bool firstExit = true;
+			// Count the number of visible exits
+			int numVisPortals = 0;
 			foreach(Portal p in mActor.Location.Portals)
 			{
 				if(p.IsVisible)
+					numVisPortals++;
+			}
+			if(numVisPortals>0)
+			{
+				mData += Environment.NewLine + "Exits: ";
+				foreach(Portal p in mActor.Location.Portals)
 				{
-					if(firstExit)
-					{
-						mData += Environment.NewLine + "Exits: ";
-						firstExit = false;
-					}
-					mData += p.Name + " ";
+					if(p.IsVisible)
+						mData += p.Name + " ";
 				}
 			}
-
-			mActor.SendMessage(this);
-		}
-
-		public override string InterpretForActor(Actor act)
-		{
-			return mData;
 		}
 
 		/// <summary>
@@ -1457,46 +1468,7 @@ namespace LIFE.Commands
 			else
 				mData = "No shortname.";
             
-            bool first = true;
-			for(int i=0;i<mActor.Location.Actors.Count;i++)
-			{
-				Actor o = ((Actor)mActor.Location.Actors[i]);
-                
-				if(o != mActor && o.IsVisible)
-				{
-					if(first)
-					{
-						mData += " You see " + o.PrefixName;
-						first = false;
-					}//end if first
-					else
-					{
-						if(IsLastSeen(i))
-							mData += " and " + o.PrefixName;
-						else
-							mData += ", " + o.PrefixName;
-					}//end else
-				}
-			}//end foreach
-			if(!first)
-				mData += ".";
-
-			// Count the number of visible exits
-			int numVisPortals = 0;
-			foreach(Portal p in mActor.Location.Portals)
-			{
-				if(p.IsVisible)
-					numVisPortals++;
-			}
-			if(numVisPortals>0)
-			{
-				mData += Environment.NewLine + "Exits: ";
-				foreach(Portal p in mActor.Location.Portals)
-				{
-					if(p.IsVisible)
-						mData += p.Name + " ";
-				}
-			}
+			AddContents();
 			
             mActor.SendMessage(this);                        
         }
