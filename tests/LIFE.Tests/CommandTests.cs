@@ -67,5 +67,16 @@ namespace LIFE.Tests
 			Assert.Contains("You shout 'hi all'.", p.Type("shout hi all"));
 			Assert.Contains("you shouts 'hi all'.", other.Beat(1));
 		}
+
+		[Fact]
+		public void BarePushAndSmileAtAreUnderstood()
+		{
+			Player p = new Player();
+
+			Assert.Contains("What do you want to push?", p.Type("push"));
+			Assert.Contains("You can't push the floor mop.", p.Type("push mop"));
+			Assert.Contains("You smile at the floor mop.", p.Type("smile at mop"));
+			Assert.Contains("You smile.", p.Type("smile"));
+		}
 	}
 }
