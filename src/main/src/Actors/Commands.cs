@@ -1338,11 +1338,6 @@ namespace LIFE.Commands
 			mActor.SendMessage(this);
 		}
 
-		public override string InterpretForActor(Actor act)
-		{
-			return mData;
-		}
-
 		/// <summary>
 		/// Adds the visible things other than the looker and the visible exits to mData.
 		/// </summary>
@@ -1427,11 +1422,6 @@ namespace LIFE.Commands
 			else
 				mData = "You don't see that here.";
 			mActor.SendMessage(this);
-		}
-
-		public override string InterpretForActor(Actor act)
-		{
-			return mData;
 		}
 	}
 	#endregion // CmdLookAt Class
@@ -1714,11 +1704,6 @@ namespace LIFE.Commands
 			}
 			mActor.SendMessage(this);
 		}
-
-		public override string InterpretForActor(Actor act)
-		{
-			return mData;
-		}
 	}
 	#endregion // CmdSearchFor Class
 
@@ -1758,11 +1743,6 @@ namespace LIFE.Commands
 			else
 				mData = "There is nothing to read on the " + Subject.FriendlyName + ".";
 			mActor.SendMessage(this);
-		}
-
-		public override string InterpretForActor(Actor act)
-		{
-			return mData;
 		}
 	}
 	#endregion // CmdReadAt Class
