@@ -129,7 +129,7 @@ namespace LIFE
 		/// <returns>An EngineStatus of either running or stopped</returns>
 		public EngineStatus QueryStatus()
 		{
-			if (bStopRequest && !bCleanedup)
+			if (!bCleanedup)
 			{
 				return EngineStatus.Running;
 			}
@@ -153,6 +153,7 @@ namespace LIFE
 			else
 			{
 				// placeholder, simulates No World Loaded class
+				mWorld = new World();
 				val.Persona = new LIFE.Persona(val, "Guest");
 				if(mWorld.StartingLocation == null)
 					this.mWorld.NetherLocation.AddActor(val.Persona);

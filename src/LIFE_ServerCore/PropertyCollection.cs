@@ -20,6 +20,9 @@ namespace LIFE
 
 public bool IsFromStorage = false;
 
+		// set when the file could not be read, so that Close keeps it as it is
+		private bool mUnreadable = false;
+
 		public PropertyCollection(string filename)
 		{
 			mFilename = filename;
@@ -47,6 +50,7 @@ public bool IsFromStorage = false;
 			catch (SerializationException e)
 			{
 				Console.WriteLine("Failed to deserialize. Reason: " + e.Message);
+				mUnreadable = true;
 			}
 			finally
 			{
@@ -56,7 +60,8 @@ public bool IsFromStorage = false;
 
 		public void Close()
 		{
-			Serialize();
+			if (!mUnreadable)
+				Serialize();
 		}
 		private void Serialize()
 		{

@@ -62,7 +62,8 @@ namespace LIFE
 
 		public void OnMessage(string stringBit)
 		{
-			InputBuffer += stringBit;
+			lock(this)
+				InputBuffer += stringBit;
 		}
 		#endregion
 
@@ -96,10 +97,13 @@ namespace LIFE
 
 		public override char GetNextChar()
 		{
-			char retChar = InputBuffer[0];
-			InputBuffer = InputBuffer.Substring(1);
+			lock(this)
+			{
+				char retChar = InputBuffer[0];
+				InputBuffer = InputBuffer.Substring(1);
 
-			return retChar;
+				return retChar;
+			}
 		}
 
 		#endregion

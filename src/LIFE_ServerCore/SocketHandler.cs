@@ -99,7 +99,7 @@ namespace LIFE
 			if (!bClosed)
 			{
 	 
-				if(mBuffer[0] == (byte)254)
+				if(count == 0)
 				{
 					this.Close();
 				}
@@ -150,7 +150,14 @@ namespace LIFE
 			if (!bClosed)
 			{
 				OnClose();
-				clientSock.Shutdown(SocketShutdown.Receive);
+				try
+				{
+					clientSock.Shutdown(SocketShutdown.Receive);
+				}
+				catch (SocketException)
+				{
+					// the peer has already gone
+				}
 				clientSock.Close();
 				bClosed = true;
 			}
