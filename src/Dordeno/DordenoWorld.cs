@@ -372,7 +372,7 @@ namespace Dordeno
 			forestLocation4.AddActor(hydrofoliage4);
 			forestLocation5.AddActor(hydrofoliage5);
 			Location spotForMouse = null;
-			switch(new Random().Next(1,5))
+			switch(new Random().Next(1,6))
 			{
 				case 1:
 					spotForMouse = forestLocation;

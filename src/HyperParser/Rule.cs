@@ -278,7 +278,10 @@ namespace HyperParser
 							return input.Substring(alias.Length, input.Length - alias.Length);
 						}
 				}
-				subject = null;			// set data to null and consume a single word
+				if (subject != null)	// set data to null and consume a single word
+					alter = null;
+				else
+					subject = null;
 				int idx = input.IndexOf(" ",0)+1;	// pop off the first word
 				if (idx == 0)				// no spaces, must be all actor
 					idx = input.Length;
@@ -398,6 +401,10 @@ namespace HyperParser
 			// look for the opening delimiter in and or clause
 			pos = text.IndexOf(tok, start);
 
+			// a grammar without a set is a rule as it stands
+			if (pos < 0)
+				return new string[] { text };
+
 			// see if we find a set
 			while ( pos >= 0 )
 			{
@@ -417,16 +424,18 @@ namespace HyperParser
 					if (results[i].Length > 0)
 					{
 
-						// replace the text in the new string
-						string repl = text.Replace("{" + parse + "}","{"+results[i]+"}");
+						// put this choice in the set, followed by each expansion of the sets after it
+						foreach(string rest in ExpandText(text.Substring(start+1)))
+						{
+							string repl = text.Substring(0, pos) + "{"+results[i]+"}" + rest;
 
-						//  add the new string to our new work set
-						vals.Add(repl);
+							//  add the new string to our new work set
+							vals.Add(repl);
+						}
 					}
 				
-				// keep searching and replacing on subsequent iterations if we find more sets
-				// in this grammar
-				pos = text.IndexOf(tok, start);
+				// the sets after this one were expanded with it
+				pos = -1;
 
 				
 			}

@@ -12,8 +12,8 @@ namespace LIFE.Tests
 			Player p = new Player();
 			p.Walk(Player.ToHub + "|d|n");
 
-			// the mouse hides in one of the four forest rooms of this loop
-			foreach (string step in new string[] { "n", "e", "e", "s", "e" })
+			// the mouse hides in one of the five forest rooms of this loop
+			foreach (string step in new string[] { "n", "e", "e", "s", "e", "e", "w" })
 			{
 				p.Type(step);
 				if (p.Type("search plants").Contains("mouse"))
@@ -73,6 +73,19 @@ namespace LIFE.Tests
 			Assert.True(mouse.IsDead);
 			Assert.False(room.Actors.Contains(mouse));
 			Assert.True(room.Actors.Contains(body));
+		}
+
+		[Fact]
+		public void HitMadeByItsFactoryLandsOnItsSubject()
+		{
+			World world = new World();
+			MouseActor mouse = new MouseActor(null);
+			MouseActor other = new MouseActor(null);
+			world.NetherLocation.AddActor(mouse);
+			world.NetherLocation.AddActor(other);
+
+			LIFE.Commands.CmdHit.GetInstance(mouse, other, "").Execute();
+			Assert.InRange(other.LifePoints, 0, 3);
 		}
 
 		[Fact]

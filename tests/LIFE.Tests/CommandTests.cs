@@ -1,3 +1,5 @@
+using HyperParser;
+using LIFE.Commands;
 using Xunit;
 
 namespace LIFE.Tests
@@ -77,6 +79,24 @@ namespace LIFE.Tests
 			Assert.Contains("You can't push the floor mop.", p.Type("push mop"));
 			Assert.Contains("You smile at the floor mop.", p.Type("smile at mop"));
 			Assert.Contains("You smile.", p.Type("smile"));
+		}
+
+		[Fact]
+		public void GrammarExpandsToEveryCombinationOfItsSets()
+		{
+			Assert.Equal(new string[] { "{a }<x>{ c }<y>", "{a }<x>{ d }<y>", "{b }<x>{ c }<y>", "{b }<x>{ d }<y>" },
+				Bodies(new BaseCommand("x", "{a |b }<x>{ c | d }<y>", 1)));
+			Assert.Equal(new string[] { "{give }<actor>{ to }<actor>", "{give the }<actor>{ to }<actor>" }, Bodies(new CmdGive()));
+			Assert.Equal(new string[] { "(speech)" }, Bodies(new BaseCommand("x", "(speech)", 1)));
+		}
+
+		private static string[] Bodies(BaseCommand command)
+		{
+			Rule[] rules = RuleBuilder.BuildRules(command);
+			string[] bodies = new string[rules.Length];
+			for (int i = 0; i < rules.Length; i++)
+				bodies[i] = rules[i].Body;
+			return bodies;
 		}
 	}
 }

@@ -1110,7 +1110,9 @@ namespace LIFE.Commands
 		/// <returns></returns>
 		public static CmdHit GetInstance(Actor actor, Actor subject, string content)
 		{
-			return (CmdHit)BaseCommand.GetInstance(typeof(CmdHit), actor, subject, content);
+			CmdHit hit = (CmdHit)BaseCommand.GetInstance(typeof(CmdHit), actor, subject, content);
+			hit.Target = subject;
+			return hit;
 		}
 		#endregion
 
@@ -1189,7 +1191,7 @@ namespace LIFE.Commands
 			else if(damage == 11)
 				return "blast" + thisSelf + " " + victim + "";
 			else
-				return "totally crushes" + thisSelf + " " + victim + "";
+				return "totally crush" + ( IsSelf ? "" : "es" ) + " " + victim + "";
 		}
 	}
 	
