@@ -30,7 +30,7 @@ namespace Terminal
         public Color[] vt100_color = { Color.FromArgb( 0, 0, 0 ), 
             Color.FromArgb( 255, 0, 0 ), 
             Color.FromArgb( 0, 255, 0 ), 
-            Color.FromArgb( 153, 0, 0 ), 
+            Color.FromArgb( 255, 255, 0 ), 
             Color.FromArgb( 0, 0, 255 ), 
             Color.FromArgb( 255, 0, 255 ), 
             Color.FromArgb( 0, 255, 255 ), 
@@ -66,7 +66,7 @@ namespace Terminal
             if( param.Length == 0 )
                 scr.cursorY = scr.cursorY + 1;
             else
-                scr.cursorY = scr.cursorY + param[0];
+                scr.cursorY = System.Math.Min( scr.cursorY + param[0], scr.scroll_b - 1 );
             // got to end of scroll region, scroll...
             if( scr.cursorY == scr.scroll_b )
                 mParent.ScrollBuffer( true );
@@ -87,7 +87,7 @@ namespace Terminal
             if( param.Length == 0 )
                 scr.cursorX = scr.cursorX + 1;
             else
-                scr.cursorX = scr.cursorX + param[0];
+                scr.cursorX = System.Math.Min( scr.cursorX + param[0], scr.cols - 1 );
 
             // something here to make sure that we do wordwrap in the correct fashion.
 
@@ -142,15 +142,16 @@ namespace Terminal
             else
             {
                 scr.cursorY = param[0] - 1;
-                scr.cursorX = param[1] - 1;
+                scr.cursorX = param.Length > 1 ? param[1] - 1 : 0;
             }
         }
 
         public void erase_s( int[] param )
         {
-            if( param.Length == 0 )
+            // 2 clears the whole screen, 0 (the default) from the cursor on
+            if( param.Length == 0 || param[0] == 0 || param[0] == 2 )
             {
-                for( int t = scr.cursorY * scr.cols + scr.cursorX; t < 2080; t++ )
+                for( int t = param.Length > 0 && param[0] == 2 ? 0 : scr.cursorY * scr.cols + scr.cursorX; t < 2080; t++ )
                 {
                     scr.buf[t] = ' ';
                     scr.buf_attr[t] = defattr;
@@ -165,7 +166,7 @@ namespace Terminal
 
         public void erase_l( int[] param )
         {
-            if( param.Length == 0 )
+            if( param.Length == 0 || param[0] == 0 )
             {
                 int ind1 = scr.cursorY * scr.cols + scr.cursorX, ind2 = ( scr.cursorY + 1 ) * scr.cols;
                 for( int t = ind1; t < ind2; t++ )
@@ -222,8 +223,9 @@ namespace Terminal
 
         public void scrollreg( int[] param )
         {
-            scr.scroll_t = param[0];
-            scr.scroll_b = param[1];
+            // without numbers the region is the whole screen again
+            scr.scroll_t = param.Length > 0 ? param[0] : 1;
+            scr.scroll_b = param.Length > 1 ? param[1] : scr.lines;
         }
     }
 }

@@ -39,6 +39,13 @@ namespace Terminal
                                     mParent.HandleInput( ( (char) data[ t ] ).ToString() ); 
                         }
                     }
+                    catch (SocketException)
+                    {
+                        // the connection broke: stop reading, and say so
+                        IsConnected = false;
+                        if( mParent != null )
+                            mParent.HandleInput( "\r\nThe connection to the game was lost.\r\n" );
+                    }
                     catch (Exception)
                     {
                         // shit went bad
@@ -69,6 +76,8 @@ namespace Terminal
                 }
                 catch (Exception e)
                 {
+                    mSocket.Close();
+                    mSocket = null;
                     MessageBox.Show("Could not connect" + e.ToString());
                 }
             }
@@ -96,13 +105,14 @@ namespace Terminal
                         char[] chars = data.ToCharArray();
                         byte[] bytes = new byte[chars.Length];
                         for (int i = 0; i < chars.Length; i++)
-                            bytes[i] = Convert.ToByte(chars[i]);
+                            bytes[i] = chars[i] > 255 ? (byte)'?' : Convert.ToByte(chars[i]);
 
                         mSocket.Send(bytes);
                     }
                 }
                 else
                 {
+                    mSocket.Close();
                     mSocket = null;
                     this.IsConnected = false;
                 }

@@ -116,17 +116,20 @@ public void SetCaretPos(int x, int y) {
 		float y = row*scr.charH;
 
 		if (withBackground == true) {
-		myGfx.FillRectangle(new SolidBrush(attr.bg_col), (int)(x), (int)(y), mParent.caret.size.Width, mParent.caret.size.Height);
+		Brush back = new SolidBrush(attr.bg_col);
+		myGfx.FillRectangle(back, (int)(x), (int)(y), mParent.caret.size.Width, mParent.caret.size.Height);
+		back.Dispose();
 		}
 						myGfx.DrawString(scr.buf[pos].ToString(), selectFont, brush, x, y);
+		brush.Dispose();
 	}
 	}
 
 	public void changeScreen() {
 	lock(mParent.caret) {
-	// This will redraw a whole row.
+	// This will redraw a whole row, a run of cells with the same attributes at a time.
 		int row = scr.cursorY;
-		int col = scr.cursorX;
+		for (int col = 0; col < BUFFER_WIDTH; ) {
 		
 		int pos = row*scr.cols+col;
 			charAttribs attr = scr.buf_attr[pos];
@@ -136,16 +139,21 @@ public void SetCaretPos(int x, int y) {
 			else if (scr.buf_attr[pos].bold) { selectFont = mParent.terminalFontBold; }
 			else { selectFont = mParent.terminalFont; }
 			Brush brush = new SolidBrush(attr.fg_col);
+			Brush back = new SolidBrush(attr.bg_col);
 
-		float x = 0;
+		float x = col*scr.charW;
 		float y = row*scr.charH;
 
-		myGfx.FillRectangle(new SolidBrush(attr.bg_col), (float)(int)(x), (float)(int)(y), (scr.charW*BUFFER_WIDTH), (float)mParent.caret.size.Height);
+		myGfx.FillRectangle(back, (float)(int)(x), (float)(int)(y), (scr.charW*BUFFER_WIDTH), (float)mParent.caret.size.Height);
 					StringBuilder s = new StringBuilder();
-					for (int i=0;i<BUFFER_WIDTH;i++) {
-						s.Append(scr.buf[row*scr.cols+i]);
+					for (int i=0;col+i<BUFFER_WIDTH && scr.buf_attr[pos+i].Equals(attr);i++) {
+						s.Append(scr.buf[pos+i]);
 					}
 					myGfx.DrawString(s.ToString(), selectFont, brush, x, y);
+			brush.Dispose();
+			back.Dispose();
+			col += s.Length;
+		}
 	}
 	}
 
@@ -166,19 +174,23 @@ public void SetCaretPos(int x, int y) {
 						float x = (pos%scr.cols)*scr.charW;
 						float y = (pos/scr.cols)*scr.charH;
 						gPen.Color = scr.buf_attr[pos].bg_col; // propper background colors
-						myGfx.FillRectangle(new SolidBrush(scr.buf_attr[pos].bg_col), (int)(x), (int)(y), mParent.caret.size.Width*BUFFER_WIDTH, mParent.caret.size.Height);
-						if (pos == 0) { brush = new SolidBrush(scr.buf_attr[pos].fg_col); }
-						else if (scr.buf_attr[pos - 1].fg_col != scr.buf_attr[pos].fg_col) { brush = new SolidBrush(scr.buf_attr[pos].fg_col); }
+						Brush back = new SolidBrush(scr.buf_attr[pos].bg_col);
+						myGfx.FillRectangle(back, (int)(x), (int)(y), mParent.caret.size.Width*BUFFER_WIDTH, mParent.caret.size.Height);
+						back.Dispose();
+						if (pos == 0) { brush.Dispose(); brush = new SolidBrush(scr.buf_attr[pos].fg_col); }
+						else if (scr.buf_attr[pos - 1].fg_col != scr.buf_attr[pos].fg_col) { brush.Dispose(); brush = new SolidBrush(scr.buf_attr[pos].fg_col); }
 
 					StringBuilder s = new StringBuilder();
-					for (int i=0;i<BUFFER_WIDTH;i++) {
+					for (int i=0;col+i<BUFFER_WIDTH && scr.buf_attr[pos+i].Equals(scr.buf_attr[pos]);i++) {
 						s.Append(scr.buf[pos+i]);
 					}
 					myGfx.DrawString(s.ToString(), selectFont, brush, x, y);
 
-						col+=BUFFER_WIDTH;
+						col+=s.Length-1;
 				}
 			}
+			gPen.Dispose();
+			brush.Dispose();
 	}
 }
 
@@ -206,7 +218,7 @@ public void SetCaretPos(int x, int y) {
 		scr.buf.CopyTo(buf_copy, 0);
 		scr.buf_attr.CopyTo(buf_attr_copy, 0);
 
-		int scrollNum = ((scr.scroll_b-scr.scroll_t+1)*scr.cols);
+		int scrollNum = ((scr.scroll_b-scr.scroll_t)*scr.cols);
 
 		int tInd, dInd; // top of the scrolling region
 		if (downscr) {

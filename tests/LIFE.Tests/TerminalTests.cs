@@ -1,5 +1,7 @@
 using System;
 using System.Drawing;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
@@ -97,6 +99,83 @@ namespace LIFE.Tests
 			form.Close();
 
 			Assert.Equal("ab", Row(scr, 0));
+		}
+
+		[Fact]
+		public void SequencesWithoutNumbersOrPastTheEdgeStayOnTheScreen()
+		{
+			MainForm form = new MainForm("test");
+			Screen scr = (Screen)Field(form, "mScreen");
+			TermParser parser = (TermParser)Field(form, "mParser");
+
+			parser.ParseString("ab\r\ncd\x1b[2J");
+			Assert.Equal("", Row(scr, 0));
+			Assert.Equal("", Row(scr, 1));
+			parser.ParseString("\x1b[2;5r\x1b[r");
+			Assert.Equal(1, scr.scroll_t);
+			Assert.Equal(25, scr.scroll_b);
+			parser.ParseString("\x1b[3H");
+			Assert.Equal(2, scr.cursorY);
+			Assert.Equal(0, scr.cursorX);
+			parser.ParseString("\x1b[99B\x1b[200C\x1b[Dx");
+			form.Close();
+
+			Assert.Equal('x', scr.buf[24 * 80 + 78]);
+		}
+
+		[Fact]
+		public void ScrollingMovesOnlyTheLinesOfTheRegion()
+		{
+			MainForm form = new MainForm("test");
+			Screen scr = (Screen)Field(form, "mScreen");
+			TermParser parser = (TermParser)Field(form, "mParser");
+
+			parser.ParseString("\x1b[1;3r\x1b[4;1Hkeep\x1b[1;1Ha\r\nb\r\nc\n");
+			Assert.Equal(new string[] { "b", "c", "", "keep" }, new string[] { Row(scr, 0), Row(scr, 1), Row(scr, 2), Row(scr, 3) });
+			parser.ParseString("\x1b[1;1H\x1b[A");
+			form.Close();
+
+			Assert.Equal(new string[] { "", "b", "c", "keep" }, new string[] { Row(scr, 0), Row(scr, 1), Row(scr, 2), Row(scr, 3) });
+		}
+
+		[Fact]
+		public void RepaintGivesEachCellItsOwnColours()
+		{
+			MainForm form = new MainForm("test");
+			Screen scr = (Screen)Field(form, "mScreen");
+			TermParser parser = (TermParser)Field(form, "mParser");
+			parser.ParseString("a\x1b[41m \x1b[0m");
+
+			Bitmap shot = new Bitmap(200, 50);
+			form.gui.updateEntireScreen(Graphics.FromImage(shot));
+			form.Close();
+
+			Assert.Equal(Color.FromArgb(255, 0, 0).ToArgb(), shot.GetPixel((int)(scr.charW * 1.5), (int)(scr.charH / 2)).ToArgb());
+		}
+
+		[Fact]
+		public void PortSendsWhatIsTypedAndNoticesALostConnection()
+		{
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 60000);
+			listener.Start();
+			MainForm form = new MainForm("test");
+			Serialport port = (Serialport)Field(form, "mPort");
+			port.Connect();
+			Socket game = listener.AcceptSocket();
+			listener.Stop();
+
+			port.WriteData("l\u20ac");
+			byte[] got = new byte[2];
+			for (int n = 0; n < 2; )
+				n += game.Receive(got, n, 2 - n, SocketFlags.None);
+			Assert.Equal(new byte[] { (byte)'l', (byte)'?' }, got);
+
+			game.LingerState = new LingerOption(true, 0);
+			game.Close();
+			for (int i = 0; i < 100 && port.IsConnected; i++)
+				Thread.Sleep(10);
+			Assert.False(port.IsConnected);
+			form.Close();
 		}
 
 		private MainForm mForm;
