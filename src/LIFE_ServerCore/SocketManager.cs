@@ -26,7 +26,7 @@ namespace LIFE
 		// to test and see if we were successful, poll the status property
 		// assume that state is not retainable, but can we rely on .net clean up code?
 
-		private int sendPort = 60000;		// the port to send on
+		private int sendPort = MainStub.PORT_NUMBER;		// the port to send on
 
 		private bool bShutdown = false;		// indicates whether we want to stop this process
 		private bool mAllowMultiple = true;

@@ -2,8 +2,8 @@ namespace Terminal
 {
     public class Screen
     {
-        public char[] buf = new char[2080];
-        public charAttribs[] buf_attr = new charAttribs[2080];
+        public char[] buf = new char[GUI.BUFSIZE];
+        public charAttribs[] buf_attr = new charAttribs[GUI.BUFSIZE];
 
         public float charH;
         public float charW;

@@ -75,8 +75,8 @@ namespace Terminal
         private int RowHasSpaces( int row )
         {
             // if there's a space at the end of the row
-            for( int t = 79; t >= 16; t-- )
-                if( scr.buf[row * 80 + t] == ' ' )
+            for( int t = GUI.BUFFER_WIDTH - 1; t >= 16; t-- )
+                if( scr.buf[row * GUI.BUFFER_WIDTH + t] == ' ' )
                     return t;
 
             return -1;
@@ -94,17 +94,17 @@ namespace Terminal
             if( scr.cursorX >= scr.cols )
             {
                 // we must see if we have a word to do backspacing on.
-                if( !( scr.buf[scr.cursorY * 80 + ( scr.cursorX - 1 )] == ' ' ) &&
+                if( !( scr.buf[scr.cursorY * GUI.BUFFER_WIDTH + ( scr.cursorX - 1 )] == ' ' ) &&
                     RowHasSpaces( scr.cursorY ) >= 0 )
                 {
                     int endpoint = RowHasSpaces( scr.cursorY ) + 1;
-                    int wordlen = 80 - endpoint;
+                    int wordlen = GUI.BUFFER_WIDTH - endpoint;
                     cursor_d( new int[] { } );
                     for( int t = 0; t < wordlen; t++ )
                     {
                         // we copy down to new line...
-                        int oldrow = ( scr.cursorY - 1 ) * 80 + endpoint;
-                        int newrow = ( scr.cursorY ) * 80;
+                        int oldrow = ( scr.cursorY - 1 ) * GUI.BUFFER_WIDTH + endpoint;
+                        int newrow = ( scr.cursorY ) * GUI.BUFFER_WIDTH;
                         scr.buf[newrow + t] = scr.buf[oldrow + t];
 
                         scr.buf[oldrow + t] = ' ';
@@ -151,7 +151,7 @@ namespace Terminal
             // 2 clears the whole screen, 0 (the default) from the cursor on
             if( param.Length == 0 || param[0] == 0 || param[0] == 2 )
             {
-                for( int t = param.Length > 0 && param[0] == 2 ? 0 : scr.cursorY * scr.cols + scr.cursorX; t < 2080; t++ )
+                for( int t = param.Length > 0 && param[0] == 2 ? 0 : scr.cursorY * scr.cols + scr.cursorX; t < GUI.BUFSIZE; t++ )
                 {
                     scr.buf[t] = ' ';
                     scr.buf_attr[t] = defattr;

@@ -67,7 +67,7 @@ namespace Terminal
                 try
                 {
                     mSocket = new Socket(AddressFamily.InterNetwork, SocketType.Stream, ProtocolType.Tcp);
-                    EndPoint endpoint = new IPEndPoint(IPAddress.Loopback, 60000);
+                    EndPoint endpoint = new IPEndPoint(IPAddress.Loopback, LIFE.MainStub.PORT_NUMBER);
                     mSocket.Connect(endpoint);
 
                     IsConnected = true;

@@ -13,11 +13,6 @@ namespace Terminal
 	/// </summary>
 	public class MainForm : Form
 	{
-		/// <summary>
-		/// The port the engine listens on and Serialport connects to.
-		/// </summary>
-		private const int PORT = 60000;
-
 		public Caret caret;
 		public GUI gui;
 		public Font terminalFont;
@@ -146,7 +141,7 @@ namespace Terminal
 			bool inUse = false;
 			foreach (TcpConnectionInformation connection in ip.GetActiveTcpConnections())
 			{
-				if (connection.LocalEndPoint.Port == PORT)
+				if (connection.LocalEndPoint.Port == LIFE.MainStub.PORT_NUMBER)
 				{
 					if (connection.State == TcpState.Listen)
 						return true;
@@ -158,7 +153,7 @@ namespace Terminal
 
 			foreach (IPEndPoint listener in ip.GetActiveTcpListeners())
 			{
-				if (listener.Port == PORT)
+				if (listener.Port == LIFE.MainStub.PORT_NUMBER)
 					return true;
 			}
 			return false;
