@@ -286,9 +286,7 @@ namespace Dordeno
 			commandEscBayLocation.CreateStandardPortals(commandCenterLocation, null, commandLocation, null);
 			commandCenterLocation.CreateStandardPortals(null, null, commandEscBayLocation, null);
 			
-			CmdMemoryUse cmd = new CmdMemoryUse();
-			Rule[] rule = RuleBuilder.BuildRules(cmd);
-			commandCenterLocation.Rules.Add(rule);
+			commandCenterLocation.Rules.Add(RuleBuilder.BuildRules(new CmdMemoryUse()));
 
 			return commandLocation;
 		}
@@ -486,9 +484,7 @@ namespace Dordeno
 			livQuartLocation.AddActor(doorLocker);
 			doorSecure.IsLocked = true;
 			// the normal commands won't be enough
-			CmdCardUse cmd = new CmdCardUse();
-			Rule[] rule = RuleBuilder.BuildRules(cmd);
-			livQuartLocation.Rules.Add(rule);
+			livQuartLocation.Rules.Add(RuleBuilder.BuildRules(new CmdCardUse()));
 
 			
 			Location livingWestRow1 =
@@ -585,9 +581,7 @@ namespace Dordeno
 			engineHallLocation.AddActor(doorLocker);
 			doorSecure.IsLocked = true;
 			// the normal commands won't be enough
-			CmdCardUse cmd = new CmdCardUse();
-			Rule[] rule = RuleBuilder.BuildRules(cmd);
-			engineHallLocation.Rules.Add(rule);
+			engineHallLocation.Rules.Add(RuleBuilder.BuildRules(new CmdCardUse()));
 			
 			ActorDescribe engineComputers =
 				new ActorDescribe("computers", "a bank of computers",
@@ -609,9 +603,7 @@ namespace Dordeno
 			mEngineDesc = engines;
 			memoryStick = stick;
 			memoryLocation = engineRoomLocation;
-			CmdMemoryUse cmdMemUse = new CmdMemoryUse();
-			Rule[] rule2 = RuleBuilder.BuildRules(cmdMemUse);
-			engineRoomLocation.Rules.Add(rule2);
+			engineRoomLocation.Rules.Add(RuleBuilder.BuildRules(new CmdMemoryUse()));
 			return engineHallLocation;
 		}
 	}

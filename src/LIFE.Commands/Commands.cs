@@ -69,9 +69,7 @@ namespace LIFE.Commands
 			// reflection is very handy to create commands procedurally, if we don't use reflection, someone would
 			// have to manually invoke CmdFactory() for each command.
 			ConstructorInfo ci = cmdType.GetConstructor( new Type[]{} );
-			object[] parms = new object[]{};
-			object cmd = ci.Invoke( parms);
-			return (BaseCommand)cmd;
+			return (BaseCommand)ci.Invoke( new object[]{} );
 		}
 		
 		/// <summary>
@@ -435,7 +433,7 @@ namespace LIFE.Commands
 				if( o != this.mActor)
 				{
 					cmdInfo = CmdInfo.GetInstance(mActor, null, mActor.Name + " drops the " + myActor.FriendlyName + ".");
-					((Actor)o).SendMessage( cmdInfo );
+					o.SendMessage( cmdInfo );
 				}
 			}
 
@@ -469,16 +467,10 @@ namespace LIFE.Commands
 		{
 			if(Subject != null)
 			{
-				Actor other = null;
-				if(  Subject != null )
-				{
-					other = Subject;
-				}
-
-				mVictim = other;
-				mData = BuildObserverMessage(other);
-				mDataSelf = BuildPersonalMessage(other);
-				mDataVictim = BuildVictimMessage(other);
+				mVictim = Subject;
+				mData = BuildObserverMessage(Subject);
+				mDataSelf = BuildPersonalMessage(Subject);
+				mDataVictim = BuildVictimMessage(Subject);
 				foreach(Actor o in mActor.Location.Actors)
 					o.SendMessage(this);
 			}
@@ -862,7 +854,7 @@ namespace LIFE.Commands
 							if( o != this.mActor)
 							{
 								cmdInfo = CmdInfo.GetInstance(mActor, null, mActor.Name + " takes the " + name + ".");
-								((Actor)o).SendMessage( cmdInfo );
+								o.SendMessage( cmdInfo );
 							}
 						}
 					}//end if add to inventory
@@ -968,7 +960,7 @@ namespace LIFE.Commands
 				if( o != this.mActor)
 				{
 					cmdInfo = CmdInfo.GetInstance(mActor, null, mActor.Name + " gives the " + myActor.FriendlyName + " to " + Alter.FriendlyName + ".");
-					((Actor)o).SendMessage( cmdInfo );
+					o.SendMessage( cmdInfo );
 				}
 			}
 		}
@@ -1054,15 +1046,11 @@ namespace LIFE.Commands
 			// for a description of its surroundings.
 			if(mActor.HasBeenToLocation(whereTo.ConnectsTo))
 			{
-				CmdQuickLook c;
-				c = CmdQuickLook.GetInstance(mActor, null, "qlook");
-				c.Execute();
+				CmdQuickLook.GetInstance(mActor, null, "qlook").Execute();
 			}
 			else
 			{
-				CmdLook c;
-				c = CmdLook.GetInstance(mActor, null, "look");
-				c.Execute();
+				CmdLook.GetInstance(mActor, null, "look").Execute();
 			}
 			mActor.VisitsLocation(whereTo.ConnectsTo);
 		}//end transitionTo
@@ -1253,7 +1241,6 @@ namespace LIFE.Commands
         /// </summary>
         public override void Execute()
         {
-            mData = "";
             Narrator narrator = ((Persona)this.mActor).Narrator;
             mData = "You have " + narrator.Score + " points out of a possible " + narrator.MaxScore + ". ";
             mData += "You are feeling " + mActor.LifePoints + "% of your healthy self. ";

@@ -38,8 +38,7 @@ namespace LIFE
 		/// <returns>A new instance of a Portal.</returns>
 		internal static Portal GetInstance(Location whereTo, Location whereIs, string name, string[] aliases, string description)
 		{
-			Portal newPortal = new Portal(whereTo, whereIs, name, aliases, description);
-			return newPortal;
+			return new Portal(whereTo, whereIs, name, aliases, description);
 		}
 
 		public override void HeartBeat()

@@ -62,10 +62,7 @@ namespace LIFE
 			if (myBlock == null)
 				return null;
 			else
-			{
-				BaseCommand returner = myBlock.Verb.GetInstance(actor, myBlock);
-				return returner;
-			}
+				return myBlock.Verb.GetInstance(actor, myBlock);
 		}
 
 		/// <summary>

@@ -187,8 +187,7 @@ namespace LIFE
 			if (people.Length > 0)
 			{
 				// get the world that needs loaded
-				object newitem = PlugInManager.CreateInstanceOfType(people[0]);
-				mWorld = (World)newitem;
+				mWorld = (World)PlugInManager.CreateInstanceOfType(people[0]);
 				Console.WriteLine("Using world: "+mWorld.Name);
 				IsInitialized = true;
 			}

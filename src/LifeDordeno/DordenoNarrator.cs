@@ -51,8 +51,7 @@ namespace Dordeno
 
 			if( newLocation == mWorld.NetherLocation )
 			{
-				string ss = "";
-				ss = "Your existence in this world has, unfortunately, come to an abrupt end and the Dordeno is doomed. ";
+				string ss = "Your existence in this world has, unfortunately, come to an abrupt end and the Dordeno is doomed. ";
 				ss += "You have earned " + Score + " of a possible " + MaxScore + " points. ";
 
 				CmdInfo c = CmdInfo.GetInstance(mPersona, null, ss);
@@ -77,8 +76,7 @@ namespace Dordeno
 			
 			if( newLocation == mWorld.SuccessLocation )
 			{
-				string ss = "";
-				ss = "CONGRATULATIONS!!!  You have earned " + Score + " of a possible " + MaxScore + " points. ";
+				string ss = "CONGRATULATIONS!!!  You have earned " + Score + " of a possible " + MaxScore + " points. ";
 				if( Score < MaxScore )
 					ss += "You may have missed something in your adventure and did not get full points.  Try again for the full score!";
 				else
@@ -188,8 +186,7 @@ namespace Dordeno
 		{
 			if( name == "memory stick" && val == "true" )
 			{
-				string ss = "";
-				ss = "You feel a jolt as the engine computer runs the commands on the memory stick.  Watching the monitor in front of you shows that you have saved the Dordeno from destruction in the belly of a star!  Now you just need to get back to sleep in the Cryo chamber, and you might just survive this.";
+				string ss = "You feel a jolt as the engine computer runs the commands on the memory stick.  Watching the monitor in front of you shows that you have saved the Dordeno from destruction in the belly of a star!  Now you just need to get back to sleep in the Cryo chamber, and you might just survive this.";
 				Score += 38;
 				
 				CmdInfo c = CmdInfo.GetInstance(mPersona, null, ss);
@@ -240,8 +237,7 @@ namespace Dordeno
 			}
 			if( name == "cryo" && val == "true" )
 			{
-				string ss = "";
-				ss = "You climb into the cryo-bed and attach the life monitors.  The frosty cold touches your skin as you sit and wait for the glass to close.  When it finally does, you have a calm feeling, knowing that when you wake up you'll be back at New Earth.";
+				string ss = "You climb into the cryo-bed and attach the life monitors.  The frosty cold touches your skin as you sit and wait for the glass to close.  When it finally does, you have a calm feeling, knowing that when you wake up you'll be back at New Earth.";
 				Score += 10;
 				
 				CmdInfo c = CmdInfo.GetInstance(mPersona, null, ss);

@@ -144,7 +144,7 @@ public void SetCaretPos(int x, int y) {
 		float x = col*scr.charW;
 		float y = row*scr.charH;
 
-		myGfx.FillRectangle(back, (float)(int)(x), (float)(int)(y), (scr.charW*BUFFER_WIDTH), (float)mParent.caret.size.Height);
+		myGfx.FillRectangle(back, (int)(x), (int)(y), (scr.charW*BUFFER_WIDTH), mParent.caret.size.Height);
 					StringBuilder s = new StringBuilder();
 					for (int i=0;col+i<BUFFER_WIDTH && scr.buf_attr[pos+i].Equals(attr);i++) {
 						s.Append(scr.buf[pos+i]);
@@ -160,7 +160,6 @@ public void SetCaretPos(int x, int y) {
 
 	public void updateEntireScreen(Graphics myGfx) {
 	lock(mParent.caret) {
-			Pen gPen = new Pen(Color.Black, 1);
 			Brush brush = new SolidBrush(Color.Black);
 			for (int row = 0;row < BUFFER_HEIGHT;row++) {
 				for (int col=0;col<BUFFER_WIDTH;col++) {
@@ -173,7 +172,6 @@ public void SetCaretPos(int x, int y) {
 
 						float x = (pos%scr.cols)*scr.charW;
 						float y = (pos/scr.cols)*scr.charH;
-						gPen.Color = scr.buf_attr[pos].bg_col; // propper background colors
 						Brush back = new SolidBrush(scr.buf_attr[pos].bg_col);
 						myGfx.FillRectangle(back, (int)(x), (int)(y), mParent.caret.size.Width*BUFFER_WIDTH, mParent.caret.size.Height);
 						back.Dispose();
@@ -189,7 +187,6 @@ public void SetCaretPos(int x, int y) {
 						col+=s.Length-1;
 				}
 			}
-			gPen.Dispose();
 			brush.Dispose();
 	}
 }
@@ -206,7 +203,6 @@ public void SetCaretPos(int x, int y) {
 		char[] buf_copy = new char[BUFSIZE];
 		char[] blankLine = new char[BUFFER_WIDTH];
 
-		bool downscr = goDownward;
 		charAttribs []buf_attr_copy = new charAttribs[BUFSIZE];
 		charAttribs []blankLineAttr = new charAttribs[BUFFER_WIDTH];
 
@@ -221,7 +217,7 @@ public void SetCaretPos(int x, int y) {
 		int scrollNum = ((scr.scroll_b-scr.scroll_t)*scr.cols);
 
 		int tInd, dInd; // top of the scrolling region
-		if (downscr) {
+		if (goDownward) {
 		// scrolling down
 			tInd = scr.scroll_t*scr.cols;
 			dInd = (scr.scroll_t-1)*scr.cols;

@@ -105,9 +105,6 @@ namespace TOOLS.Tools.Common
 						// check the next type for our interface:
 						if( T.GetInterface(SearchInterfaceName) != null )
 						{
-							// look up the default constructor:
-							ConstructorInfo CI = T.GetConstructor(Type.EmptyTypes);
-
 							// don't want abstract classes implementing 
 							// the type, for example:
 							if( !T.IsAbstract )
