@@ -83,7 +83,7 @@ namespace Dordeno
 			                  "The blood is dry and old.  It's hard to tell what could have made these marks, but it looks like maybe a fight broke out.",
 				new string[] {"blood", "marks", "striations"});
 			serviceBayHallLocation.AddActor(hallwayBlood);
-			Location cockpitLocation = newRegion.CreateLocation("Central Hub", "You are in the Central Hub of the ship." +
+			Location centralHubLocation = newRegion.CreateLocation("Central Hub", "You are in the Central Hub of the ship." +
                                                                "  Corridors go in all directions, and there is " +
                                                                "a convenient placard map here.");
 			ActorDescribe hubMap =
@@ -94,7 +94,7 @@ namespace Dordeno
 			                  "and two ramps lead up and down to the Crew Quarters and Biology Lab" +
 			                  ", respectively.",
 				new string[] {"placard", "sign", "map"});
-			cockpitLocation.AddActor(hubMap);
+			centralHubLocation.AddActor(hubMap);
 			
 			SimpleActor deadMouse = new SimpleActor("dead mouse", "a dead grey mouse",
 			                                        "The body of a small grey mouse.",
@@ -102,13 +102,13 @@ namespace Dordeno
 			                                        true, true);
 			MouseActor tameMouse = new MouseActor(deadMouse);
 			tameMouse.IsVisible = false;
-			this.locationCentralHub = cockpitLocation;
+			this.locationCentralHub = centralHubLocation;
 			
 			// end first wing
 			// create wings
 			
 			serviceBayLocation.CreateStandardPortals(null, null, null, serviceBayHallLocation);
-			serviceBayHallLocation.CreateStandardPortals(null, serviceBayLocation, null,cockpitLocation);
+			serviceBayHallLocation.CreateStandardPortals(null, serviceBayLocation, null,centralHubLocation);
 			Location medicalCorridorLocation =
 				newRegion.CreateLocation("Medical Lab corridor",
 				                         "This thin corridor is the last part of the ship you saw before cryo-sleep.  " +
@@ -146,8 +146,8 @@ namespace Dordeno
 			ButtonRoom = cryoBayLocation;
 
 			LIFE.DefaultIF.ActorChessBoard chessBoard = new LIFE.DefaultIF.ActorChessBoard();
-			LIFE.DefaultIF.OctavianActor cat = new LIFE.DefaultIF.OctavianActor();
-			medicalBayLocation.AddActor(cat);
+			LIFE.DefaultIF.OctavianActor octavian = new LIFE.DefaultIF.OctavianActor();
+			medicalBayLocation.AddActor(octavian);
 			ActorDescribe cryoBeds =
 				new ActorDescribe("Cryo beds", "a bank of Cryo-beds",
 			                  "This row of obviously now-inoperable cryo beds sits like eggs " +
@@ -172,19 +172,19 @@ namespace Dordeno
 			                                          "activate a cryo-bed.",
 			                                          new string[] {"crystal", "cryo-crystal", "cryocrystal", "cryo"}, false, false);
 			
-			Location commandLocation = CreateCommandArea (newRegion, cockpitLocation, cryoCrystal);
-			Location bioLocation = CreateBioArea (newRegion, cockpitLocation, tameMouse);
-			Location livingLocation = CreateLivingArea (newRegion, cockpitLocation, pass, mop, cryoCrystal);
+			Location commandLocation = CreateCommandArea (newRegion, centralHubLocation, cryoCrystal);
+			Location bioLocation = CreateBioArea (newRegion, centralHubLocation, tameMouse);
+			Location livingLocation = CreateLivingArea (newRegion, centralHubLocation, pass, mop, cryoCrystal);
 			Actor memoryStick;
 			Location memoryLocation;
-			Location engineLocation = CreateEngine(newRegion, cockpitLocation, cat.securityCard, out memoryStick,
+			Location engineLocation = CreateEngine(newRegion, centralHubLocation, octavian.securityCard, out memoryStick,
 			                                       out memoryLocation);
 			deadMouse.ScoreValue = 10;
-			CatActor deadMouseCatActor = new CatActor(deadMouse, memoryStick, memoryLocation);
-			cockpitLocation.AddActor(deadMouseCatActor);
-			cockpitLocation.CreateStandardPortals(commandLocation, serviceBayHallLocation, engineLocation, medicalCorridorLocation);
-			cockpitLocation.CreateUpDownPortals(livingLocation, bioLocation);
-			medicalCorridorLocation.CreateStandardPortals(null, cockpitLocation, null, medicalBayLocation);
+			CatActor tiberius = new CatActor(deadMouse, memoryStick, memoryLocation);
+			centralHubLocation.AddActor(tiberius);
+			centralHubLocation.CreateStandardPortals(commandLocation, serviceBayHallLocation, engineLocation, medicalCorridorLocation);
+			centralHubLocation.CreateUpDownPortals(livingLocation, bioLocation);
+			medicalCorridorLocation.CreateStandardPortals(null, centralHubLocation, null, medicalBayLocation);
 			medicalBayLocation.CreateStandardPortals(cryoBayLocation, medicalCorridorLocation, null, null);
 			cryoBayLocation.CreateStandardPortals(null, null, medicalBayLocation, null);
 		}

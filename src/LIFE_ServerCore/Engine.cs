@@ -90,20 +90,20 @@ namespace LIFE
 			}
 
 			// loop through the connected clients handling any new commands
-			foreach(ShellClient ent in mClients)
+			foreach(ShellClient client in mClients)
 			{
 				
 				// we have to check outgoing messages because some may be inerted directly by the engine
 				// because of the semi-component structure of the world
-				if (ent.HasOutgoingMessages() && ent.Timeout == 0)
+				if (client.HasOutgoingMessages() && client.Timeout == 0)
 				{
 					try
 					{
 						//snatch out the next outgoing command
-						string str = ent.PopOutgoingMessage();
+						string str = client.PopOutgoingMessage();
 						mCrashLog.Add(str);
-						ent.Persona.Parse(new Command(Command.CommandType.Raw, str), ent);
-						ent.Timeout = 2;
+						client.Persona.Parse(new Command(Command.CommandType.Raw, str), client);
+						client.Timeout = 2;
 					}
 					catch(System.InvalidOperationException ex) // should never get queue empty in main loop
 					{
@@ -111,8 +111,8 @@ namespace LIFE
 					}
 					catch(Exception ex)
 					{
-							LIFE.Commands.CmdInfo cmd = LIFE.Commands.CmdInfo.GetInstance(ent.Persona, null, "Ouch, the game module has hit a bug!  Please send 'crash.log' the author!");
-						ent.Persona.SendMessage(cmd);
+							LIFE.Commands.CmdInfo cmd = LIFE.Commands.CmdInfo.GetInstance(client.Persona, null, "Ouch, the game module has hit a bug!  Please send 'crash.log' the author!");
+						client.Persona.SendMessage(cmd);
 						WriteCrashLog(ex);
 					}
 				}
@@ -146,21 +146,21 @@ namespace LIFE
 		/// <returns>The registered client</returns>
 		public ShellClient RegisterClient(string name)
 		{
-			LIFE.ShellClient val =  LIFE.ShellClient.GetInstance(name, this);
-			mClients.Add(val);
+			LIFE.ShellClient client =  LIFE.ShellClient.GetInstance(name, this);
+			mClients.Add(client);
 			if (mWorld != null)
-				val.Persona = mWorld.AssignPersona(val);
+				client.Persona = mWorld.AssignPersona(client);
 			else
 			{
 				// placeholder, simulates No World Loaded class
 				mWorld = new World();
-				val.Persona = new LIFE.Persona(val, "Guest");
+				client.Persona = new LIFE.Persona(client, "Guest");
 				if(mWorld.StartingLocation == null)
-					this.mWorld.NetherLocation.AddActor(val.Persona);
+					this.mWorld.NetherLocation.AddActor(client.Persona);
 				else
-					this.mWorld.StartingLocation.AddActor(val.Persona);
+					this.mWorld.StartingLocation.AddActor(client.Persona);
 			}
-			return val;
+			return client;
 
 
 		}
@@ -181,13 +181,13 @@ namespace LIFE
 			thisExe = System.Reflection.Assembly.GetExecutingAssembly();
 
 			// hunt down all assemblies that implement the IWorld interface
-			Type[] people = PlugInManager.FindImplementers("IWorld",
+			Type[] worlds = PlugInManager.FindImplementers("IWorld",
 				Path.GetDirectoryName(thisExe.Location));
 
-			if (people.Length > 0)
+			if (worlds.Length > 0)
 			{
 				// get the world that needs loaded
-				mWorld = (World)PlugInManager.CreateInstanceOfType(people[0]);
+				mWorld = (World)PlugInManager.CreateInstanceOfType(worlds[0]);
 				Console.WriteLine("Using world: "+mWorld.Name);
 				IsInitialized = true;
 			}

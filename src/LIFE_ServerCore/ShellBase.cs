@@ -36,13 +36,13 @@ namespace LIFE
 
 			this.SendToShell("> ");
 
-			ShellState x = ShellState.Running;
+			ShellState state = ShellState.Running;
 
 			// initialize the buffer
 			Buffer = new System.Text.StringBuilder();
 
 			// main loop
-			while(x == ShellState.Running && !this.mAbort)
+			while(state == ShellState.Running && !this.mAbort)
 			{
 				if( this.IsCharWaiting())
 				{
@@ -76,7 +76,7 @@ namespace LIFE
 
 						string[] tokens = input.Split(' ');
 
-						x = Parse(input, tokens);
+						state = Parse(input, tokens);
 
 						Buffer = new System.Text.StringBuilder();
 
@@ -127,12 +127,12 @@ namespace LIFE
 			while(mClient.HasIncomingMessages())
 			{
 				// print the string to the client
-				string q = mClient.PopIncomingMessage();
+				string message = mClient.PopIncomingMessage();
 				
 
 				RemoveCharsFromShell( Buffer.Length + 2 );
 
-				this.SendToShell(q);
+				this.SendToShell(message);
 				this.SendToShellNewLine();
 
 				//clear out the line, send the response, and send the prompt

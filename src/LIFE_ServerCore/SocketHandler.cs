@@ -44,10 +44,10 @@ namespace LIFE
 		public StringBuilder Buffer = new StringBuilder();
 
 
-		public SocketHandler(Socket CclientSocket)
+		public SocketHandler(Socket clientSocket)
 		{
 			// copy in our arguments
-			clientSock = CclientSocket;
+			clientSock = clientSocket;
 
 		}
 

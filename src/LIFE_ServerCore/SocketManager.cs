@@ -20,7 +20,7 @@ namespace LIFE
 		private IPEndPoint localEp = null;
 
 		// we will also allow this to have multiple live connections
-		private ArrayList mSocketHandlers = new ArrayList();
+		private ArrayList mShells = new ArrayList();
 
 		// asynchronous AP currently support:
 		// to test and see if we were successful, poll the status property
@@ -81,13 +81,13 @@ namespace LIFE
 				}
 
 				SocketHandler handler  = new SocketHandler(acceptSocket);
-				ShellSocket x = (ShellSocket)mClientFactory.GetInstance(handler);
+				ShellSocket shell = (ShellSocket)mClientFactory.GetInstance(handler);
 
-				Thread q = new Thread(new ThreadStart(x.Execute));
+				Thread shellThread = new Thread(new ThreadStart(shell.Execute));
 
-				q.Start();
+				shellThread.Start();
 
-				mSocketHandlers.Add(x);
+				mShells.Add(shell);
 
 				handler.Start();
 
@@ -122,10 +122,10 @@ namespace LIFE
 			listenSocket.Close();
 
 			// do nicer termination on currently running shells
-			foreach(ShellSocket x in mSocketHandlers)
+			foreach(ShellSocket shell in mShells)
 			{
-				if (!x.Socket.bClosed)
-					x.Socket.Close();
+				if (!shell.Socket.bClosed)
+					shell.Socket.Close();
 			}
 
 			IsShutdown = true;
@@ -140,17 +140,17 @@ namespace LIFE
 		public void HeartBeat()
 		{
 			// double check all of our sockets
-			foreach(ShellSocket mShell in mSocketHandlers)
+			foreach(ShellSocket shell in mShells)
 			{
-				if(mShell.Socket.bClosed)
+				if(shell.Socket.bClosed)
 				{
 					try
 					{
-						mShell.Socket.Close();
+						shell.Socket.Close();
 					}
 					catch
 					{}
-					mSocketHandlers.Remove(mShell);
+					mShells.Remove(shell);
 					if (!mAllowMultiple)
 					{
 						Shutdown();

@@ -34,7 +34,7 @@ namespace Terminal
 			IsStarted = false;
 		}
 
-		public void Blinker(Object bj, ElapsedEventArgs e) {
+		public void Blinker(Object sender, ElapsedEventArgs e) {
 			if (mBlinkState) {
 				mBlinkState = false;
 				lock (this) {
