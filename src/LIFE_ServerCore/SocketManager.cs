@@ -26,7 +26,7 @@ namespace LIFE
 		// to test and see if we were successful, poll the status property
 		// assume that state is not retainable, but can we rely on .net clean up code?
 
-		private int sendPort = MainStub.PORT_NUMBER;		// the port to send on
+		private int listenPort = MainStub.PORT_NUMBER;		// the port to listen on
 
 		private bool bShutdown = false;		// indicates whether we want to stop this process
 		private bool mAllowMultiple = true;
@@ -38,9 +38,9 @@ namespace LIFE
 			bool AllowMultiple)
 		{
 			// set our end point
-			sendPort = portNumber;
+			listenPort = portNumber;
 
-			localEp = new IPEndPoint(IPAddress.Loopback, sendPort);
+			localEp = new IPEndPoint(IPAddress.Loopback, listenPort);
 			mClientFactory = clientFactory;
 			mAllowMultiple = AllowMultiple;
 		}
