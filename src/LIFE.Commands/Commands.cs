@@ -404,7 +404,7 @@ namespace LIFE.Commands
 
 		public override void Execute()
 		{
-			Actor myActor = Subject;
+			Actor item = Subject;
             
 			if(Subject == null || (Subject.Location != mActor.Inventory))
 			{
@@ -413,16 +413,16 @@ namespace LIFE.Commands
 				return;
 			}
 
-			if(myActor.IsGettable == false)
+			if(item.IsGettable == false)
 			{
-				mData = "You can't drop the " + myActor.FriendlyName + ".";
+				mData = "You can't drop the " + item.FriendlyName + ".";
 				mActor.SendMessage( this );
 				return;
 			}
             
-			mActor.RemoveFromInventory(myActor);
-			mActor.Location.AddActor(myActor);
-			mData = "You drop the " + myActor.FriendlyName + ".";
+			mActor.RemoveFromInventory(item);
+			mActor.Location.AddActor(item);
+			mData = "You drop the " + item.FriendlyName + ".";
 			mActor.SendMessage( this );
 
 
@@ -432,7 +432,7 @@ namespace LIFE.Commands
 			{
 				if( o != this.mActor)
 				{
-					cmdInfo = CmdInfo.GetInstance(mActor, null, mActor.Name + " drops the " + myActor.FriendlyName + ".");
+					cmdInfo = CmdInfo.GetInstance(mActor, null, mActor.Name + " drops the " + item.FriendlyName + ".");
 					o.SendMessage( cmdInfo );
 				}
 			}
@@ -813,11 +813,11 @@ namespace LIFE.Commands
 		{
 			if(IsMatch &&  Subject != null)
 			{
-				Actor myActor = Subject;
-                string name = myActor.FriendlyName;
-				if(myActor.IsGettable == false )
+				Actor item = Subject;
+                string name = item.FriendlyName;
+				if(item.IsGettable == false )
 				{
-					if(myActor.IsVisible)
+					if(item.IsVisible)
 					{
 						mData = "You can't get the " + name + ".";
 						mActor.SendMessage( this );
@@ -828,7 +828,7 @@ namespace LIFE.Commands
 						mActor.SendMessage( this );
 					}
 				}
-				else if(mActor.Inventory.Actors.Contains(myActor))
+				else if(mActor.Inventory.Actors.Contains(item))
 				{
 					mData = "You already have the " + name + ".";
 					mActor.SendMessage( this );
@@ -836,14 +836,14 @@ namespace LIFE.Commands
 				else
 				{
 					// Remove from location
-					mActor.Location.Actors.Remove(myActor);
+					mActor.Location.Actors.Remove(item);
 					
 					// Add to Inventory. If the addition fails because Actor can't carry, put it back
 					// in its original locale.
-					if(mActor.AddToInventory(myActor))
+					if(mActor.AddToInventory(item))
 					{
-                        mActor.OnGetObject(myActor);
-                        myActor.IsVisible = true;
+                        mActor.OnGetObject(item);
+                        item.IsVisible = true;
 						mData = "You pick up the " + name + ".";
 						mActor.SendMessage( this );
 
@@ -860,7 +860,7 @@ namespace LIFE.Commands
 					}//end if add to inventory
 					else
 					{
-						mActor.Location.Actors.Add(myActor);
+						mActor.Location.Actors.Add(item);
 						mData = "You are carrying too much, drop something first.";
 						mActor.SendMessage( this );
 					}//end else it wont fit
@@ -899,7 +899,7 @@ namespace LIFE.Commands
 
 		public override void Execute()
 		{
-			Actor myActor = Subject;
+			Actor item = Subject;
             
 			if(!IsMatch)
 			{
@@ -930,27 +930,27 @@ namespace LIFE.Commands
 				return;
 			}
 			
-			if(myActor.IsGettable == false)
+			if(item.IsGettable == false)
 			{
-				mData = "You can't give the " + myActor.FriendlyName + ".";
+				mData = "You can't give the " + item.FriendlyName + ".";
 				mActor.SendMessage( this );
 				return;
 			}
 
 			// Remove from Inventory
-			mActor.RemoveFromInventory(myActor);
+			mActor.RemoveFromInventory(item);
 			
 			// Add to New Owner's Inventory. If the addition fails because Actor can't carry, put it back
 			// in its original actor.
-			if(!Alter.AddToInventory(myActor))
+			if(!Alter.AddToInventory(item))
 			{
-				mActor.AddToInventory(myActor);
-				mData = Alter.FriendlyName + " can't carry the " + myActor.FriendlyName + ".";
+				mActor.AddToInventory(item);
+				mData = Alter.FriendlyName + " can't carry the " + item.FriendlyName + ".";
 				mActor.SendMessage( this );
 				return;
 			}
             
-			mData = "You give the " + myActor.FriendlyName + " to " + Alter.FriendlyName + ".";
+			mData = "You give the " + item.FriendlyName + " to " + Alter.FriendlyName + ".";
 			mActor.SendMessage( this );
 
 			// send notification to all others in the location
@@ -959,7 +959,7 @@ namespace LIFE.Commands
 			{
 				if( o != this.mActor)
 				{
-					cmdInfo = CmdInfo.GetInstance(mActor, null, mActor.Name + " gives the " + myActor.FriendlyName + " to " + Alter.FriendlyName + ".");
+					cmdInfo = CmdInfo.GetInstance(mActor, null, mActor.Name + " gives the " + item.FriendlyName + " to " + Alter.FriendlyName + ".");
 					o.SendMessage( cmdInfo );
 				}
 			}
@@ -1622,16 +1622,16 @@ namespace LIFE.Commands
 		{
 			if(IsMatch &&  Subject != null)
 			{
-				Actor myActor = Subject;
-                string name = myActor.FriendlyName;
-				if( !(myActor is ActorButton) )
+				Actor item = Subject;
+                string name = item.FriendlyName;
+				if( !(item is ActorButton) )
 				{
 					mData = "You can't push the " + name + ".";
 					mActor.SendMessage( this );
 				}//end if actor not button
 				else
 				{
-					ActorButton button = (myActor as ActorButton);
+					ActorButton button = (item as ActorButton);
 					button.PushMe(mActor);
 				}
 			}//end if subject == item
