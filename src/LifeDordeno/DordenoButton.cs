@@ -35,9 +35,9 @@ namespace LIFE
 					{
 					if( a is DordenoButton )
 						{
-							DordenoButton eb = a as DordenoButton;
-							eb.IsActive = false;
-							eb.IsUsed = true;						
+							DordenoButton button = a as DordenoButton;
+							button.IsActive = false;
+							button.IsUsed = true;						
 						}
 					}
 					

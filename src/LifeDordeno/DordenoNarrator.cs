@@ -203,22 +203,22 @@ namespace Dordeno
 				if (!fCryoCrystal)
 				{
 					string ss = "";
-					DordenoButton eb = null;
+					DordenoButton activeButton = null;
 					Random randomNum = new Random();
 					int possibilityNum = randomNum.Next(1, 4);
 					foreach( Actor a in mWorld.ButtonRoom.Actors )
 					{
 						if( a is DordenoButton )
 						{
-							DordenoButton eLook = a as DordenoButton;
-							eLook.IsVisible = true;
+							DordenoButton button = a as DordenoButton;
+							button.IsVisible = true;
 							possibilityNum--;
 							if (possibilityNum == 0)
-								eb = eLook;								
+								activeButton = button;								
 						}
 					}
-					string buttonFName = eb.FriendlyName;
-					eb.IsActive = true;
+					string buttonFName = activeButton.FriendlyName;
+					activeButton.IsActive = true;
 							
 					ss = "The status indicators of the cryo-beds briefly blink as you use the key.  The display flashes 'use the " + buttonFName + "'.  Perhaps you should get to the cryo-sleep room quickly!";
 					Score += 18;
