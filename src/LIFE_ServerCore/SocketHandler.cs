@@ -108,7 +108,6 @@ namespace LIFE
 				{
 					OnMessage( System.Text.Encoding.ASCII.GetString((byte[])result.AsyncState) );
 				}
-				mBuffer[0] = 254;
 
 				// process the next receiving set
 				SetupNextRead();
